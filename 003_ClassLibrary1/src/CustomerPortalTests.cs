@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Practices.Unity;
 using NUnit.Framework;
-using NUnit.Framework.SyntaxHelpers;
 
 namespace ClassLibrary1
 {

@@ -24,6 +24,13 @@ namespace iPhoneApp
             set { this.window = value; }
         }
 
+        // This method is invoked when the application has loaded and is ready to run: iOS calls it at launch.
+        public override bool FinishedLaunching(UIApplication app, NSDictionary options)
+        {
+            Bootstrapper();
+            return true;
+        }
+
         // This method is invoked when the application is about to move from active to inactive state.
         // OpenGL applications should use this method to pause.
         public override void OnResignActivation(UIApplication application)

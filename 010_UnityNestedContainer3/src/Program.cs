@@ -13,11 +13,11 @@ namespace UnityNestedContainer3
 
             // The same type is registered in both containers and told apart only by the injected
             // Name, so the printed name shows which registration the holder received.
-            parentContainer.RegisterType<NamedService>(
+            parentContainer.RegisterType<NestedResource>(
                 new ContainerControlledLifetimeManager(),
                 new InjectionProperty("Name", "Parent's A"));
 
-            childContainer.RegisterType<NamedService>(
+            childContainer.RegisterType<NestedResource>(
                 new ContainerControlledLifetimeManager(),
                 new InjectionProperty("Name", "Child's A"));
 
@@ -50,6 +50,6 @@ namespace UnityNestedContainer3
     class DependencyHolder
     {
         [Dependency]
-        public NamedService Dependency { get; set; }
+        public NestedResource Dependency { get; set; }
     }
 }

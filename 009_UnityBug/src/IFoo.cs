@@ -1,0 +1,6 @@
+namespace UnityBug
+{
+    public interface IFoo<T>
+    {
+    }
+}
