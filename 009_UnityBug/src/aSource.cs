@@ -70,10 +70,10 @@ namespace UnityBug
             container.RegisterType<IFoo<Parent>, ParentFoo>("ParentFoo");
             container.RegisterType<IFoo<Child>, ChildFoo>("ChildFoo");
     
-            // No name is passed here, while ChildFoo is registered as "ChildFoo"; the
-            // ResolvedParameter name must match the ParentFoo registration exactly or the
-            // dependency is looked up under another key.
-            container.Configure<InjectedMembers>().ConfigureInjectionFor<ChildFoo>(
+            // The name matches the ChildFoo registration, so the named build uses this
+            // constructor; the ResolvedParameter name must match the ParentFoo registration
+            // exactly or the dependency is looked up under another key.
+            container.Configure<InjectedMembers>().ConfigureInjectionFor<ChildFoo>("ChildFoo",
                 new InjectionConstructor(new ResolvedParameter<IFoo<Parent>>("ParentFoo")));
         }
     

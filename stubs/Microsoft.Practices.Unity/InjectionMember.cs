@@ -78,7 +78,12 @@ namespace Microsoft.Practices.Unity
 
         public InjectedMembers ConfigureInjectionFor<TTypeToInject>(params InjectionMember[] injectionMembers)
         {
-            container.RegisterType(typeof(TTypeToInject), null, null, null, injectionMembers);
+            return ConfigureInjectionFor<TTypeToInject>(null, injectionMembers);
+        }
+
+        public InjectedMembers ConfigureInjectionFor<TTypeToInject>(string name, params InjectionMember[] injectionMembers)
+        {
+            container.RegisterType(typeof(TTypeToInject), null, name, null, injectionMembers);
             return this;
         }
     }

@@ -159,15 +159,11 @@ namespace Microsoft.Practices.Unity
         }
 
         /// <summary>
-        /// Injection configured for a class with no name holds for every build of it that has none of its own.
+        /// Injection configured under a name holds only for builds under that name.
         /// </summary>
         private List<InjectionMember> InjectionMembersFor(Type type, string name)
         {
             Registration registration = Find(type, name);
-            if ((registration == null || registration.InjectionMembers.Count == 0) && name != null)
-            {
-                registration = Find(type, null);
-            }
             return registration == null ? new List<InjectionMember>() : registration.InjectionMembers;
         }
 
