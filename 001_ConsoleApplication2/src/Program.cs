@@ -10,7 +10,7 @@ namespace ConsoleApplication2
 
         private static void Main(string[] args)
         {
-            var container = new Microsoft.Practices.Unity.UnityContainer();
+            var container = new UnityContainer();
             // Registrations come from the "unity" section of the application configuration file,
             // so whether IFoo and IAnotherFoo share one instance depends on that file.
             container.LoadConfiguration();
@@ -24,11 +24,11 @@ namespace ConsoleApplication2
             Console.Read();
         }
 
-        private static void RegisterTypes(Microsoft.Practices.Unity.UnityContainer container)
+        private static void RegisterTypes(UnityContainer container)
         {
             // The singleton lifetime sits on Foo itself; both interface mappings below resolve
             // through it, so they get the same instance and print the same hash code.
-            container.RegisterType<Foo>(new Microsoft.Practices.Unity.ContainerControlledLifetimeManager());
+            container.RegisterType<Foo>(new ContainerControlledLifetimeManager());
             container.RegisterType<IFoo, Foo>();
             container.RegisterType<IAnotherFoo, Foo>();
         }
