@@ -164,9 +164,9 @@ namespace ClassLibrary1
             var container = new UnityContainer();
             container.RegisterInstance<IDependency>(dependency);
 
-            // The cast selects the BuildUp(Type, object) overload, so the runtime type passed from
-            // the base class is used.
-            Action<Type, Object> buildUp = (t, o) => {(container as IUnityContainer).BuildUp(t, o);};
+            // The BuildUp(Type, object) overload is called, so the runtime type passed from the
+            // base class is used.
+            Action<Type, Object> buildUp = (t, o) => {container.BuildUp(t, o);};
             var buildMeWithDependency = new BuildMeWithMethodInjectionSubClass(buildUp);
 
             Assert.That(buildMeWithDependency.dep, Is.Not.Null);
