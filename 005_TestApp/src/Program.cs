@@ -13,8 +13,8 @@ namespace TestApp
             IUnityContainer container = new UnityContainer().LoadConfiguration();
             // Test2 is unregistered but concrete, so Unity builds it and injects ITest through the
             // constructor.
-            var object1 = container.Resolve<Test2>();
-            object1.CallFoo();
+            var test2 = container.Resolve<Test2>();
+            test2.CallFoo();
         }
     }
 
