@@ -36,8 +36,8 @@ namespace UnityBug
             container.RegisterType<IFoo<Parent>, ParentFoo>();
             container.RegisterType<IFoo<Child>, ChildFoo>();
 
-            // Named ConfigureInjectionFor entry: with no name it applies to unnamed ChildFoo
-            // builds, which is what IFoo<Child> maps to here.
+            // Unnamed ConfigureInjectionFor entry: it applies to unnamed ChildFoo builds, which
+            // is what IFoo<Child> maps to here.
             container.Configure<InjectedMembers>().ConfigureInjectionFor<ChildFoo>(
                 new InjectionConstructor(new ResolvedParameter<IFoo<Parent>>()));
         }
