@@ -13,7 +13,7 @@ using UnityIssue1;
 namespace Tests
 {
     [TestFixture]
-    public class JobTests
+    public class PartTests
     {
         private static readonly string TestsFolder = Path.GetFullPath(Path.Combine(TestContext.CurrentContext.TestDirectory, "..", "..", ".."));
 
